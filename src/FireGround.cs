@@ -41,11 +41,8 @@ public class FireGround : MonoBehaviour {
 
 	}
 	
-	/// <summary>
-	/// Unity does not treat an IEnumerable-returning Update as a coroutine, so this body may never
-	/// run; the distance cull and launch push below depend on it.
-	/// </summary>
-	IEnumerable Update () {
+	// Update is called once per frame
+	void Update () {
 		if(Vector3.Distance(Camera.main.transform.position,transform.position)>500){
 			Destroy(gameObject);
 		}
@@ -55,15 +52,13 @@ public class FireGround : MonoBehaviour {
 			gameObject.rigidbody.AddForce(Camera.main.transform.forward * Vector3.Distance(Camera.main.transform.position,EndPoint) *30,ForceMode.Acceleration);
 			Move=false;
 		}
-		return null;
 	}
 
 
 	
 	void  OnCollisionEnter (Collision collision) {
-		// Post-increment compares the old value, so with a max of 1 the first contact is ignored
-		// and the second one explodes.
-		if(!IsDead && _collisiobCounter++==_collisiobCounterMax){
+		// Explodes on the contact that brings the counter to the max: the first, with a max of 1.
+		if(!IsDead && ++_collisiobCounter==_collisiobCounterMax){
 		Collider[] colliders = (Collider[])Physics.OverlapSphere(transform.position, 5);
 		foreach( Collider hit in colliders ){
 			if( hit && hit.rigidbody ){

@@ -61,8 +61,8 @@ public class FireShtorm : MonoBehaviour {
 					GuiTextureTouch.enabled=false;
 				}
 				Vector3 position=new Vector3(hit.point.x,hit.point.y,hit.point.z);
-				// Uses <=, so one more attack than ExplosionMaxCount can be live at once.
-				if(ExplosionCount<=SettingsClass.ExplosionMaxCount){
+				// At most ExplosionMaxCount attacks are live at once.
+				if(ExplosionCount<SettingsClass.ExplosionMaxCount){
 					if(SettingsClass.AttackType==AttackType.FireBall){
 						GameObject meteor=Instantiate(CreateObjects.B_FireBall(StartPossitionMeteor.transform.position))as GameObject;;
 						Meteor scriptMeteor=meteor.GetComponent<Meteor>();
