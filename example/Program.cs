@@ -16,8 +16,8 @@ public static class Program {
 		Block("Target",new Vector3(0,1,5),new Vector3(2,2,2));
 		Block("Crate",new Vector3(3,0.5f,5),Vector3.one).AddComponent<Rigidbody>();
 		GameObject main=new GameObject("Main Camera");
-		main.transform.position=new Vector3(0,8,-15);
-		main.transform.eulerAngles=new Vector3(20,0,0);
+		main.transform.position=new Vector3(0,8,-10);
+		main.transform.eulerAngles=new Vector3(25,0,0);
 		main.AddComponent<Camera>();
 		main.AddComponent<AudioSource>();
 		FireShtorm fireShtorm=main.AddComponent<FireShtorm>();
@@ -27,7 +27,7 @@ public static class Program {
 		fireShtorm.StartPossitionSnowBall=new GameObject("StartPossitionSnowBall");
 		fireShtorm.StartPossitionSnowBall.transform.position=new Vector3(8,6,-8);
 		fireShtorm.StartPossitionrGranade=new GameObject("StartPossitionrGranade");
-		fireShtorm.StartPossitionrGranade.transform.position=new Vector3(0,10,-10);
+		fireShtorm.StartPossitionrGranade.transform.position=new Vector3(0,6,-10);
 		fireShtorm.GuiTexture=Texture("GuiTexture",new Rect(700,20,80,80),true);
 		fireShtorm.GuiTextureTouch=Texture("GuiTextureTouch",new Rect(300,250,200,100),false);
 		fireShtorm.GuiTextureScreen=Texture("GuiTextureScreen",new Rect(0,0,800,600),false);

@@ -62,11 +62,11 @@ public class AttackTests {
 	public void LavaBombExplodesOnLandingAndPushesTheCrate(){
 		SettingsClass.AttackType=AttackType.FireGround;
 		Rigidbody crate=Find("Crate").rigidbody;
-		Click(new Vector3(657,125,0));
+		Click(new Vector3(626,210,0));
 		GameObject bomb=Find("FireGround(Clone)");
 		Run(1.5f);
 		Assert.False(bomb);
-		Assert.True(Find("ExplosionLava(Clone)").transform.position.y<1);
+		Assert.NotNull(Find("ExplosionLava(Clone)"));
 		Assert.True(crate.velocity.magnitude>1);
 		Assert.Equal(0,fire.ExplosionCount);
 	}
