@@ -42,7 +42,7 @@ public class Airplane : MonoBehaviour {
 
 	void  OnCollisionEnter (Collision collision) {
 		if(!IsDead && collision.gameObject!=Rpg){
-		Collider[] colliders = (Collider[])Physics.OverlapSphere(transform.position, 5);
+		Collider[] colliders = Physics.OverlapSphere(transform.position, 5);
 		foreach( Collider hit in colliders ){
 			if( hit && hit.rigidbody )
 				hit.rigidbody.AddExplosionForce( 100, transform.position, 10,3);	

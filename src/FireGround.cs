@@ -59,7 +59,7 @@ public class FireGround : MonoBehaviour {
 	void  OnCollisionEnter (Collision collision) {
 		// Explodes on the contact that brings the counter to the max: the first, with a max of 1.
 		if(!IsDead && ++_collisiobCounter==_collisiobCounterMax){
-		Collider[] colliders = (Collider[])Physics.OverlapSphere(transform.position, 5);
+		Collider[] colliders = Physics.OverlapSphere(transform.position, 5);
 		foreach( Collider hit in colliders ){
 			if( hit && hit.rigidbody ){
 				hit.rigidbody.AddExplosionForce( 600, transform.position, 15,3);	

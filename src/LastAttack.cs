@@ -55,7 +55,7 @@ public class LastAttack : MonoBehaviour {
 		// Ignoring other LastAttack objects keeps two falling bombs from setting each other off in
 		// mid air.
 		if(!IsDead && collision.gameObject.GetComponent<LastAttack>()==null){
-		Collider[] colliders = (Collider[])Physics.OverlapSphere(transform.position, 5);
+		Collider[] colliders = Physics.OverlapSphere(transform.position, 5);
 		foreach( Collider hit in colliders ){
 			if( hit && hit.rigidbody )
 				hit.rigidbody.AddExplosionForce( 100, transform.position, 10,3);	
