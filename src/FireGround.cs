@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 /// <summary>
 /// Lava bomb launched by FireShtorm; it is pushed once toward the camera's forward direction and
