@@ -64,7 +64,7 @@ public class FireShtorm : MonoBehaviour {
 				// At most ExplosionMaxCount attacks are live at once.
 				if(ExplosionCount<SettingsClass.ExplosionMaxCount){
 					if(SettingsClass.AttackType==AttackType.FireBall){
-						GameObject meteor=Instantiate(CreateObjects.B_FireBall(StartPossitionMeteor.transform.position))as GameObject;;
+						GameObject meteor=Instantiate(CreateObjects.B_FireBall(StartPossitionMeteor.transform.position))as GameObject;
 						Meteor scriptMeteor=meteor.GetComponent<Meteor>();
 						scriptMeteor.Parent=this;
 						scriptMeteor.ParentTransform=Floor.transform;
