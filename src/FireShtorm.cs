@@ -94,9 +94,9 @@ public class FireShtorm : MonoBehaviour {
 					else if(SettingsClass.AttackType==AttackType.FireGround){
 						// Launches from above, halfway between the origin and the target on x and
 						// z, while EndPoint is set 2 units below the hit.
-						Vector3 RandomPosition=new Vector3(position.x/2,StartPossitionrGranade.transform.position.y,position.z/2);
+						Vector3 launchPosition=new Vector3(position.x/2,StartPossitionrGranade.transform.position.y,position.z/2);
 						position=new Vector3(hit.point.x,hit.point.y-2,hit.point.z);
-						GameObject Granade=Instantiate(CreateObjects.B_FireGround(RandomPosition))as GameObject;
+						GameObject Granade=Instantiate(CreateObjects.B_FireGround(launchPosition))as GameObject;
 						FireGround scriptGranade=Granade.GetComponent<FireGround>();
 						scriptGranade.Parent=this;
 						scriptGranade.ParentTransform=Floor.transform;
@@ -105,8 +105,8 @@ public class FireShtorm : MonoBehaviour {
 					}
 					else if(SettingsClass.AttackType==AttackType.LastAttack){
 						position=new Vector3(hit.point.x,hit.point.y,hit.point.z);
-						GameObject LastAttack=Instantiate(CreateObjects.B_LastAttack(new Vector3(position.x,position.y+20,position.z)))as GameObject;
-						LastAttack scriptLastAttack=LastAttack.GetComponent<LastAttack>();
+						GameObject lastAttack=Instantiate(CreateObjects.B_LastAttack(new Vector3(position.x,position.y+20,position.z)))as GameObject;
+						LastAttack scriptLastAttack=lastAttack.GetComponent<LastAttack>();
 						scriptLastAttack.Parent=this;
 						scriptLastAttack.ParentTransform=Floor.transform;
 						scriptLastAttack.EndPoint=position;
